@@ -6,7 +6,7 @@ public class Initializer : MonoBehaviour {
 
 	void Start () {
 		DontDestroyOnLoad(this.gameObject);
-		
+		UserDatas.init();
 
 		totalComponents = GetComponents(typeof(MonoBehaviour)).Length -1;
 

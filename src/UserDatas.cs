@@ -62,6 +62,13 @@ public class UserDatas
   public static readonly BoolUserData hasInfiniteJerrycan =
 	new BoolUserData("infiniteJerrycan", false);
 
+  static UserDatas()
+  {
+  }
+
+  /// <summary>
+  /// Runs the field initializers above: the static constructor makes the first call run them.
+  /// </summary>
   public static void init()
   {
   }
