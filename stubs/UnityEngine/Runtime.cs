@@ -25,13 +25,14 @@ namespace UnityEngine
 		/// <summary>Host: the scene named name is built by build, as the engine builds it from its file.</summary>
 		public static void RegisterScene(string name, Action build) { Engine.scenes[name] = build; }
 
-		/// <summary>Host: runs frames for that much unscaled time; false once the game has quit.</summary>
+		/// <summary>Host: runs frames for that much unscaled time; false, once, when the game has quit.</summary>
 		public static bool Run(float seconds)
 		{
-			quit = false;
 			for (float t = 0; t < seconds && !quit; t += Engine.frameTime)
 				Engine.Frame();
-			return !quit;
+			bool running = !quit;
+			quit = false;
+			return running;
 		}
 	}
 
