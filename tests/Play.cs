@@ -33,6 +33,8 @@ static class Play
 		for (int i = 0; i < 50 && !Listening(port); i++)
 			System.Threading.Thread.Sleep(100);
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+		// The tests hold a pool thread while frames run; downloads must not wait for another.
+		System.Threading.ThreadPool.SetMinThreads(8, 8);
 		Scenes.Register();
 		Application.LoadLevel(Scenes.first);
 		Application.Run(1);
@@ -57,19 +59,33 @@ static class Play
 	/// <summary>Plays the example's actions ("wait 1", "click path", ...) and returns what the game printed.</summary>
 	public static string Do(params string[] actions)
 	{
+		return Output(() => {
+			foreach (string action in actions)
+				Assert.True(Program.Do(action.Split(' ', 2)[0], action.Contains(' ') ? action.Split(' ', 2)[1] : ""), action + " quit the game");
+		});
+	}
+
+	public static string Output(Action run)
+	{
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
 		try
 		{
-			foreach (string action in actions)
-				Assert.True(Program.Do(action.Split(' ', 2)[0], action.Contains(' ') ? action.Split(' ', 2)[1] : ""), action + " quit the game");
+			run();
 		}
 		finally
 		{
 			Console.SetOut(console);
 		}
 		return output.ToString();
+	}
+
+	/// <summary>Takes back a bought unlimited pack, which the game itself never does.</summary>
+	public static void Unpurchase()
+	{
+		PlayerPrefs.SetInt("purchased_" + InAppPurchase.jerrycanUnlimited.GetID(), 0);
+		typeof(ManagedProduct).GetField("isPurchasedChecked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(InAppPurchase.jerrycanUnlimited, false);
 	}
 
 	public static GameObject Find(string path) { return Scenes.Find(path); }
