@@ -62,7 +62,9 @@ public static class Program
 			break;
 		case "hit":
 		case "leave":
-			go.SendMessage(action == "hit" ? "OnTriggerEnter" : "OnTriggerExit", Scenes.Find("Truck").GetComponent<Collider>());
+			// As in the engine, an inactive object's trigger is not met.
+			if (go.activeInHierarchy)
+				go.SendMessage(action == "hit" ? "OnTriggerEnter" : "OnTriggerExit", Scenes.Find("Truck").GetComponent<Collider>());
 			break;
 		case "key":
 			if (arg != "escape")

@@ -51,38 +51,38 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	protected abstract void Set(float factor);
-
-	protected static Vector3 Lerp(Vector3 from, Vector3 to, float factor) { return from + (to - from) * factor; }
 }
 
-public class TweenScale : UITweener
+/// <summary>A tween of a Vector3 of the object, from its current value to a target.</summary>
+public abstract class Vector3Tween : UITweener
 {
 	public Vector3 from, to;
 
-	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
+	protected abstract Vector3 value { get; set; }
+
+	protected static T Begin<T>(GameObject go, float duration, Vector3 to) where T : Vector3Tween
 	{
-		TweenScale tween = Begin<TweenScale>(go, duration);
-		tween.from = go.transform.localScale;
-		tween.to = scale;
+		T tween = Begin<T>(go, duration);
+		tween.from = tween.value;
+		tween.to = to;
 		return tween;
 	}
 
-	protected override void Set(float factor) { transform.localScale = Lerp(from, to, factor); }
+	protected override void Set(float factor) { value = from + (to - from) * factor; }
 }
 
-public class TweenPosition : UITweener
+public class TweenScale : Vector3Tween
 {
-	public Vector3 from, to;
+	public static TweenScale Begin(GameObject go, float duration, Vector3 scale) { return Begin<TweenScale>(go, duration, scale); }
 
-	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-	{
-		TweenPosition tween = Begin<TweenPosition>(go, duration);
-		tween.from = go.transform.localPosition;
-		tween.to = pos;
-		return tween;
-	}
+	protected override Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
+}
 
-	protected override void Set(float factor) { transform.localPosition = Lerp(from, to, factor); }
+public class TweenPosition : Vector3Tween
+{
+	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos) { return Begin<TweenPosition>(go, duration, pos); }
+
+	protected override Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
 }
 
 public class TweenAlpha : UITweener
