@@ -40,9 +40,14 @@ namespace SmartLocalization
 
 		static string FilePath(string languageCode) { return Path.Combine(AppContext.BaseDirectory, "Localization", languageCode + ".txt"); }
 
+		static Dictionary<string, Dictionary<string, string>> loaded = new Dictionary<string, Dictionary<string, string>>();
+
+		/// <summary>A language's file is read once.</summary>
 		static Dictionary<string, string> Load(string languageCode)
 		{
-			return File.ReadAllLines(FilePath(languageCode)).Where(l => l.Contains('=')).ToDictionary(l => l.Split('=')[0], l => l.Substring(l.IndexOf('=') + 1));
+			if (!loaded.ContainsKey(languageCode))
+				loaded[languageCode] = File.ReadAllLines(FilePath(languageCode)).Where(l => l.Contains('=')).ToDictionary(l => l.Split('=')[0], l => l.Substring(l.IndexOf('=') + 1));
+			return loaded[languageCode];
 		}
 	}
 }
