@@ -138,6 +138,11 @@ public class AdmobDisplayer : MonoBehaviour
 	
 	public void DisplayAd()
 	{
+		//nothing to show: loading was skipped (requestCountToStart), or the ad was already dropped
+		if ( __interstitial == null )
+		{
+			return;
+		}
 		if ( __interstitial.IsLoaded() )
 		{
 			interstitialDisplayed = true;
@@ -173,8 +178,8 @@ public class AdmobDisplayer : MonoBehaviour
 	{
 		yield return new WaitForSeconds(timeout);
 		// If nothing is shown within timeout seconds (3 by default), the ad is dropped and a new
-		// one is preloaded.
-		if ( !this.interstitialDisplayed )
+		// one is preloaded, unless a failure or an earlier timeout already did so.
+		if ( !this.interstitialDisplayed && __interstitial != null )
 		{
 			DestroyAd();
 			autoDisplay = false;

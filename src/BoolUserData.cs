@@ -33,9 +33,8 @@ public class BoolUserData
 
   public static void RegisterData (string name, bool defaultValue)
   {
-    // Needs an instance to exist first, since only the constructor and Register create the
-    // dictionary.
-    if (!boolUserDataDict.ContainsKey(name))
+    // The constructor creates the dictionary when no instance exists yet.
+    if (boolUserDataDict == null || !boolUserDataDict.ContainsKey(name))
     {
       BoolUserData newData = new BoolUserData(name, defaultValue);
       boolUserDataDict[name] = newData;

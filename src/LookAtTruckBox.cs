@@ -24,7 +24,9 @@ public class LookAtTruckBox : MonoBehaviour {
 
 
 	void OnTriggerExit(Collider other) { 
-		cam.gameObject.SetActive(false);
+		if(other.tag == "Player"){
+			cam.gameObject.SetActive(false);
+		}
 	}
 
 	// Update is called once per frame

@@ -68,7 +68,7 @@ public class AdsTests
 	[Fact]
 	public void AdmobDisplayerLoadsFromTheCountedRequestAndShowsWhenDisplayed()
 	{
-		string output = Play.Output(() => Displayer("counted", 1, false, 3));
+		string output = Play.Output(() => Displayer("counted", 1, false, 3).DisplayAd());
 		Assert.Equal("", output);
 		AdmobDisplayer ad = null;
 		output = Play.Output(() => ad = Displayer("counted", 1, false, 3));
