@@ -21,7 +21,8 @@ public class BootTests
 	{
 		Play.Do("load home", "wait 0.1");
 		Assert.Equal("Your truck is waiting", Play.Find<Text>("HomePanel/title").text);
-		File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Localization", "fr.txt"), "notifTitle=Ton camion attend");
+		string french = Path.Combine(AppContext.BaseDirectory, "Localization", "fr.txt");
+		File.WriteAllText(french, "notifTitle=Ton camion attend");
 		Environment.SetEnvironmentVariable("LANG", "fr_FR.UTF-8");
 		try
 		{
@@ -30,6 +31,7 @@ public class BootTests
 		}
 		finally
 		{
+			File.Delete(french);
 			Environment.SetEnvironmentVariable("LANG", null);
 			LanguageManager.Instance.ChangeLanguage("en");
 		}

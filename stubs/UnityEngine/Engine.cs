@@ -163,7 +163,7 @@ namespace UnityEngine
 		internal static string sceneToLoad;
 		internal static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static List<Routine> routines = new List<Routine>();
-		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static Dictionary<(Type, string), (MethodInfo method, bool takesValue)> methods = new Dictionary<(Type, string), (MethodInfo, bool)>();
 
 		class Routine
 		{
@@ -173,19 +173,19 @@ namespace UnityEngine
 
 		internal static void Call(Component c, string methodName, object value = null)
 		{
-			MethodInfo m;
 			var key = (c.GetType(), methodName);
-			if (!methods.TryGetValue(key, out m))
+			if (!methods.TryGetValue(key, out var found))
 			{
+				MethodInfo m = null;
 				for (Type t = c.GetType(); m == null && t != null; t = t.BaseType)
 					m = t.GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-				methods[key] = m;
+				methods[key] = found = (m, m != null && m.GetParameters().Length > 0);
 			}
-			if (m == null)
+			if (found.method == null)
 				return;
 			try
 			{
-				m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+				found.method.Invoke(c, found.takesValue ? new[] { value } : null);
 			}
 			catch (TargetInvocationException e)
 			{
