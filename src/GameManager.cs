@@ -72,7 +72,7 @@ public class GameManager : MonoBehaviour {
 
 	public void CollectStar(string starName){
 		AudioSource.PlayClipAtPoint(this.starSound, Vector3.zero);
-		GameStatic.gameResult.CollectStart(starName);
+		GameStatic.gameResult.CollectStar(starName);
 	}
 
 	public void CollectJerrycan(string jerrycanName){

@@ -32,7 +32,7 @@ public class GameResult{
 		return jerrycanCollected;
 	}
 
-	public void CollectStart(string starName){
+	public void CollectStar(string starName){
 		starsCollected.Add(starName);
 	}
 
