@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 public class ScorePanel : MonoBehaviour {
 	
-	private GameObject NewLevelUnlockedPopup;
+	private GameObject newLevelUnlockedPopup;
 	
 	// Use this for initialization
 	void Start () {
@@ -14,7 +14,7 @@ public class ScorePanel : MonoBehaviour {
 		initStar("Star1");
 		initStar("Star2");
 
-		NewLevelUnlockedPopup = GameObject.Find("NewLevelUnlockedPopup");
+		newLevelUnlockedPopup = GameObject.Find("NewLevelUnlockedPopup");
 
 		transform.Find("btnReplay").GetComponent<Button>().onClick.AddListener(OnClickReplay);
 		transform.Find("btnHome").GetComponent<Button>().onClick.AddListener(OnClickHome);	
@@ -92,14 +92,14 @@ public class ScorePanel : MonoBehaviour {
 		        if (oldCollected >= GameStatic.GetNutsTarget(levelName) && BoolUserData.FindByName(nextLevelName + "Locked").GetValue())
 				{
 					yield return new WaitForSeconds(1);
-					NewLevelUnlockedPopup.GetComponent<NewLevelUnlockedPopup>().Open(levelName);
+					newLevelUnlockedPopup.GetComponent<NewLevelUnlockedPopup>().Open(levelName);
 					gameObject.SetActive(false);
 					BoolUserData.FindByName(nextLevelName + "Locked").SetValue(false);
 				}
 			}
 		}
 
-		//Step 3: Show the button
+		//Show the buttons
 		GameObject.Find("admob").GetComponent<AdmobDisplayer>().DisplayAd();
 		btnReplay.SetActive(true);
 		btnHome.SetActive(true);
