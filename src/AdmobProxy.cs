@@ -19,13 +19,11 @@ public class AdmobProxy
 	
 	public static void Cache ()
 	{
-		string a = "iphone";
-		a = "Android";
 		ElvevoAdsMediator.Log( "caching Admob");
 		AdRequest request = new AdRequest.Builder()
         .AddKeyword("game")
         .AddKeyword("simulation")
-		.AddKeyword(a)
+		.AddKeyword("Android")
         .SetGender(Gender.Male)
         .Build();
 		// Reloads into the single InterstitialAd created in Init. IsReady reports that object's

@@ -15,7 +15,7 @@ public class LookAtTruckBox : MonoBehaviour {
 		if(other.tag == "Player"){
 
 			cam.gameObject.SetActive(true);
-			cam.GetComponent<Camera>().depth = 2;
+			cam.depth = 2;
 			lt.SetTarget(GameObject.Find("truck").transform);
 			
 		}
