@@ -22,19 +22,26 @@ public static class Program
 		string line;
 		while (running && (line = Console.ReadLine()) != null)
 		{
-			string[] words = line.Trim().Split(' ', 2);
-			if (words[0] == "" || words[0].StartsWith("#"))
+			line = line.Trim();
+			if (line == "" || line.StartsWith("#"))
 				continue;
-			Console.WriteLine("> " + line.Trim());
+			Console.WriteLine("> " + line);
 			try
 			{
-				running = Do(words[0], words.Length > 1 ? words[1] : "");
+				running = Do(line);
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine("cannot " + line.Trim() + ": " + e.Message);
+				Console.WriteLine("cannot " + line + ": " + e.Message);
 			}
 		}
+	}
+
+	/// <summary>One line of input: an action and its argument, as "wait 1" or "click path".</summary>
+	public static bool Do(string line)
+	{
+		string[] words = line.Split(' ', 2);
+		return Do(words[0], words.Length > 1 ? words[1] : "");
 	}
 
 	public static bool Do(string action, string arg)

@@ -61,7 +61,7 @@ static class Play
 	{
 		return Output(() => {
 			foreach (string action in actions)
-				Assert.True(Program.Do(action.Split(' ', 2)[0], action.Contains(' ') ? action.Split(' ', 2)[1] : ""), action + " quit the game");
+				Assert.True(Program.Do(action), action + " quit the game");
 		});
 	}
 
