@@ -109,6 +109,8 @@ public static class Program
 			return o ? o.name : "null";
 		if (value is IEnumerable e && !(value is string))
 			return "[" + string.Join(", ", e.Cast<object>().Select(Format)) + "]";
-		return value is Delegate || value == null ? (value == null ? "null" : "set") : value.ToString();
+		if (value == null)
+			return "null";
+		return value is Delegate ? "set" : value.ToString();
 	}
 }

@@ -280,7 +280,7 @@ namespace UnityEngine
 				return;
 			}
 			object wait = r.body.Current;
-			if (wait is WaitForSeconds && Time.time < ((WaitForSeconds)wait).until || wait is WWW && !((WWW)wait).isDone)
+			if (wait is WaitForSeconds w && Time.time < w.until || wait is WWW www && !www.isDone)
 				return;
 			bool more;
 			try
@@ -294,8 +294,8 @@ namespace UnityEngine
 			}
 			if (!more)
 				routines.Remove(r);
-			else if (r.body.Current is WaitForSeconds)
-				((WaitForSeconds)r.body.Current).until = Time.time + ((WaitForSeconds)r.body.Current).seconds;
+			else if (r.body.Current is WaitForSeconds next)
+				next.until = Time.time + next.seconds;
 		}
 	}
 }
